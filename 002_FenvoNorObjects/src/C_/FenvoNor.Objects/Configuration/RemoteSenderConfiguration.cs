@@ -1,0 +1,20 @@
+using FenvoNor.Objects.Configuration;
+using Newtonsoft.Json;
+using FenvoNor.Objects.Configuration.Interfaces;
+using FenvoNor.Objects.Enums;
+using Newtonsoft.Json.Converters;
+
+namespace FenvoNor.Objects.Configuration {
+    public class RemoteSenderConfiguration : IRemoteSenderConfiguration {
+        
+        public object Clone() {
+            return (RemoteSenderConfiguration) this.MemberwiseClone();
+        }
+
+        [JsonProperty] public bool IsEnabled { get; set; } = true;
+        [JsonProperty] public string IP { get; set; } = "127.0.0.1";
+        [JsonProperty] public int Port { get; set; } = 80;
+        [JsonProperty, JsonConverter(typeof(StringEnumConverter))] public SenderType SenderType { get; set; } = SenderType.UDP;
+        [JsonProperty] public int PacketSize { get; set; } = 16;
+    }
+}

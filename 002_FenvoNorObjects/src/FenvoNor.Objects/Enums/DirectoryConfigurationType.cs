@@ -1,0 +1,8 @@
+namespace FenvoNor.Objects.Enums
+{
+    public enum DirectoryConfigurationType
+    {
+        Local = 1,
+        Network = 2      
+    }
+}

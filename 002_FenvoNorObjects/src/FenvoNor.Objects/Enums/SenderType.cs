@@ -1,0 +1,8 @@
+namespace FenvoNor.Objects.Enums
+{
+    public enum SenderType
+    {
+        TCP = 1,
+        UDP = 2
+    }
+}
