@@ -234,7 +234,7 @@ namespace FenvoNor.UI
             SenderConfigurationType senderType = SenderConfigurationType.None;
             if (remoteSenderRadioButton.IsChecked == true)
             {
-                senderType = SenderConfigurationType.Remote;
+                senderType = SenderConfigurationType.RemoteServer;
             }
             if (databaseSenderRadioButton.IsChecked == true)
             {

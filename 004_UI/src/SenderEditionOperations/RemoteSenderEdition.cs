@@ -74,13 +74,13 @@ namespace FenvoNor.UI.SenderEditionOperations
 
                 serviceManager.Configuration.RemoteSenderConfiguration.SenderType = (Objects.Enums.SenderType)window.senderTypeComboBox.SelectedItem;
                 serviceManager.Configuration.RemoteSenderConfiguration.PacketSize = (int)window.packetSizeComboBox.SelectedItem;
+                serviceManager.Configuration.RemoteSenderConfiguration.IP = window.ipTextBox.Text;
+                serviceManager.Configuration.RemoteSenderConfiguration.Port = int.Parse(window.portTextBox.Text);
 
                 if (serviceManager.CompareConfiguration() == false)
                 {
                     if (serviceManager.Configuration.RemoteSenderConfiguration.IsEnabled == true && ValidateParameters())
                     {
-                        serviceManager.Configuration.RemoteSenderConfiguration.IP = window.ipTextBox.Text;
-                        serviceManager.Configuration.RemoteSenderConfiguration.Port = int.Parse(window.portTextBox.Text);
                         serviceManager.Configuration.RemoteSenderConfiguration.PacketSize = (int)window.packetSizeComboBox.SelectedItem;
                         serviceManager.Configuration.RemoteSenderConfiguration.SenderType = (Objects.Enums.SenderType)window.senderTypeComboBox.SelectedItem;
 

@@ -2,6 +2,7 @@ namespace FenvoNor.Objects.Enums
 {
     public enum SenderConfigurationType
     {
+        None = 0,
         RemoteServer = 1,
         Database = 2
     }

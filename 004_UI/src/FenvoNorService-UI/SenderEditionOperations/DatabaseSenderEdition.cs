@@ -74,18 +74,15 @@ namespace FenvoNor.UI.SenderEditionOperations
             try
             {
                 BuildConnectionString();
+                serviceManager.Configuration.DatabaseSenderConfiguration.ServerName = window.serverNameTextBox.Text;
+                serviceManager.Configuration.DatabaseSenderConfiguration.DatabaseName = window.databaseNameTextBox.Text;
+                serviceManager.Configuration.DatabaseSenderConfiguration.ProcedureName = window.procedureNameTextBox.Text;
+                serviceManager.Configuration.DatabaseSenderConfiguration.User = window.userNameTextBox.Text;
+                serviceManager.Configuration.DatabaseSenderConfiguration.Password = window.passwordPasswordBox.Password;
 
                 if (serviceManager.CompareConfiguration() == false)
                 {
-                    if (serviceManager?.Configuration?.DatabaseSenderConfiguration != null && ValidateConnection() == true)
-                    {
-                        window.serverNameTextBox.Text = serviceManager.Configuration.DatabaseSenderConfiguration.ServerName;
-                        window.databaseNameTextBox.Text = serviceManager.Configuration.DatabaseSenderConfiguration.DatabaseName;
-                        window.procedureNameTextBox.Text = serviceManager.Configuration.DatabaseSenderConfiguration.ProcedureName;
-                        window.userNameTextBox.Text = serviceManager.Configuration.DatabaseSenderConfiguration.User;
-                        window.passwordPasswordBox.Password = serviceManager.Configuration.DatabaseSenderConfiguration.Password;
-                    }
-                    else
+                    if (ValidateConnection() == false)
                     {
                         MessageBox.Show("Cannot save the configuration.", "Settings", MessageBoxButton.OK, MessageBoxImage.Information);
                         returnValue = false;

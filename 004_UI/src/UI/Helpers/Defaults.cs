@@ -29,7 +29,7 @@ namespace FenvoNor.UI.Helpers
     {
         #region Extensions
 
-        public static List<SenderType> extensions = new List<SenderType> { SenderType.Sockets, SenderType.FTP };
+        public static List<SenderType> extensions = new List<SenderType> { SenderType.TCP, SenderType.UDP };
 
         #endregion
     }

@@ -77,11 +77,11 @@ namespace FenvoNor.UI.Managers
         private void GetDirectoryConfigurationType( object configuration, IConfigurationContainer configurationContainer )
         {
             var localDirectoryConfiguration = (ILocalDirectoryConfiguration)configuration;
-            if( localDirectoryConfiguration.Type == DirectoryConfigurationType.LocalDirectory )
+            if( localDirectoryConfiguration.Type == DirectoryConfigurationType.Local )
             {
                 configurationContainer.LocalDirectoryConfiguration = localDirectoryConfiguration;
             }
-            else if( localDirectoryConfiguration.Type == DirectoryConfigurationType.NetworkDirectory )
+            else if( localDirectoryConfiguration.Type == DirectoryConfigurationType.Network )
             {
                 configurationContainer.NetworkDirectoryConfiguration = (INetworkDirectoryConfiguration)configuration;
             }

@@ -1,7 +1,6 @@
 using FenvoNor.Objects.Configuration;
 using FenvoNor.Objects.Configuration.Interfaces;
 using FenvoNor.Objects.Models.Interfaces;
-using FenvoNor.UI.DictionaryEditionOperations;
 using FenvoNor.UI.Helpers;
 using System;
 using System.Windows;
@@ -9,14 +8,14 @@ using System.Windows.Input;
 using System.Text.RegularExpressions;
 namespace FenvoNor.Views.UI
 {
-    public partial class DictionaryEdition : Window
+    public partial class DirectoryEdition : Window
     {
         private bool edition;
         private IConfigurationContainer configurationContainer;
 
         public bool CancelDirectoryConfiguration { get; set; }
 
-        public DictionaryEdition(IConfigurationContainer configurationContainer, bool edition = false)
+        public DirectoryEdition(IConfigurationContainer configurationContainer, bool edition = false)
         {
             InitializeComponent();
             CancelDirectoryConfiguration = false;

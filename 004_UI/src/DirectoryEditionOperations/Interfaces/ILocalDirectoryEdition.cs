@@ -1,0 +1,6 @@
+namespace FenvoNor.UI.DirectoryEditionOperations.Interfaces
+{
+    public interface ILocalDirectoryEdition : IDirectoryEdition
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace FenvoNor.UI.SenderEditionOperations.Interfaces
+{
+    public interface IRemoteSenderEdition : ISenderEdition
+    {
+    }
+}
