@@ -316,7 +316,7 @@ namespace FenvoNor.UI
         /// </summary>
         private void Refresh()
         {
-            serviceManager = new ServiceManager();
+            Initialize();
             CheckServiceParameters();
         }
 
@@ -365,7 +365,7 @@ namespace FenvoNor.UI
         {
             if (ConfirmReset())
             {
-                serviceManager = new ServiceManager();
+                Initialize();
                 configurationManager.LoadConfiguration(monitoredDictionariesListView, serviceManager.OldConfiguration);
                 CheckServiceParameters();
             }
