@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using System.Xml.Linq;
@@ -82,6 +83,8 @@ namespace FenvoNor.Tests
             var package = XElement.Parse(call.Parameters["@data"]);
             Assert.Equal("POSOutput", package.Name.LocalName);
             Assert.Equal(path, package.Attribute("original_path").Value);
+            var generationTime = DateTime.ParseExact(package.Attribute("generation_time").Value, "MM-dd-yyyy HH:mm:ss", CultureInfo.InvariantCulture);
+            Assert.InRange(generationTime, DateTime.Now.AddMinutes(-1), DateTime.Now);
             Assert.Equal(content, package.Element("RawData").Value);
             Assert.Equal(path, call.Parameters["@ipAddress"]);
         }
@@ -89,47 +92,78 @@ namespace FenvoNor.Tests
         [Fact]
         public void QueuedFilesReachTheProcedure()
         {
-            StartSender("InsertData");
-            var kept = Queue("kept.xml", "<order>kept</order>");
-            var deleted = Queue("deleted.txt", "deleted content", delete: true);
+            // A zone where it is two in the afternoon, so that the generation time needs a 24-hour clock.
+            var timeZone = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", $"Etc/GMT{DateTime.UtcNow.Hour - 14:+0;-0}");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                StartSender("InsertData");
+                var kept = Queue("kept.xml", "<order>kept</order>");
+                var deleted = Queue("deleted.txt", "deleted content", delete: true);
 
-            WaitUntilQueueIsHandled();
+                WaitUntilQueueIsHandled();
 
-            var calls = server.Calls;
-            Assert.Equal(2, calls.Count);
-            AssertPackage(calls[0], kept, "<order>kept</order>");
-            AssertPackage(calls[1], deleted, "deleted content");
-            Assert.False(File.Exists(deleted));
-            Assert.True(File.Exists(kept));
-            Assert.True(InStorage(kept));
-            Assert.False(InStorage(deleted));
+                var calls = server.Calls;
+                Assert.Equal(2, calls.Count);
+                AssertPackage(calls[0], kept, "<order>kept</order>");
+                AssertPackage(calls[1], deleted, "deleted content");
+                Assert.False(File.Exists(deleted));
+                Assert.True(File.Exists(kept));
+                Assert.True(InStorage(kept));
+                Assert.False(InStorage(deleted));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", timeZone);
+                TimeZoneInfo.ClearCachedData();
+            }
         }
 
         [Fact]
-        public void EmptyAndMissingFilesAreNotSent()
+        public void EmptyMissingAndUnreadableFilesAreNotSent()
         {
             StartSender("InsertData");
             var empty = Queue("empty.xml", "");
             var missing = Queue("missing.xml", null);
+            var locked = Queue("locked.xml", "<order>locked</order>");
+            var log = new StringWriter();
+            var console = Console.Out;
 
-            WaitUntilQueueIsHandled();
+            using (new FileStream(locked, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            {
+                Console.SetOut(log);
+                try
+                {
+                    WaitUntilQueueIsHandled();
+                }
+                finally
+                {
+                    Console.SetOut(console);
+                }
+            }
 
             Assert.Empty(server.Calls);
             Assert.False(InStorage(empty));
             Assert.False(InStorage(missing));
+            Assert.False(InStorage(locked));
+            Assert.Contains($"ERROR Error while reading file: {locked}, System.IO.IOException", log.ToString());
         }
 
         [Fact]
-        public void FailedCallLeavesTheFileOutOfStorage()
+        public void FailedSendLeavesTheFileOutOfStorage()
         {
             StartSender("UnknownProcedure");
             var path = Queue("failed.xml", "<order>failed</order>", delete: true);
+            var unpackable = Queue("pages.txt", "page one\fpage two", delete: true);
 
             WaitUntilQueueIsHandled();
 
             Assert.Empty(server.Calls);
             Assert.True(File.Exists(path));
             Assert.False(InStorage(path));
+            Assert.True(File.Exists(unpackable));
+            Assert.False(InStorage(unpackable));
         }
 
         [Fact]

@@ -68,8 +68,10 @@ namespace FenvoNor.Senders.Abstraction
                                 data = filePaths.Dequeue();
                                 ReadData(data);
                             }
-                            catch (Exception)
-                            { }
+                            catch (Exception ex)
+                            {
+                                logInstance.Error($"Error while reading file: {data?.Path}, {ex}");
+                            }
                         }
                     }
                 }
@@ -115,7 +117,10 @@ namespace FenvoNor.Senders.Abstraction
                         else
                         {
                             path.IsSent = true;
-                            pathStorage.Paths.Enqueue((FilePath)path);
+                            lock (syncStorage)
+                            {
+                                pathStorage.Paths.Enqueue((FilePath)path);
+                            }
                         }
                     }
                     return;
