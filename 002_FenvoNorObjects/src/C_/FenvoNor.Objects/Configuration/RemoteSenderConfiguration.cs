@@ -16,5 +16,8 @@ namespace FenvoNor.Objects.Configuration {
         [JsonProperty] public int Port { get; set; } = 80;
         [JsonProperty, JsonConverter(typeof(StringEnumConverter))] public SenderType SenderType { get; set; } = SenderType.UDP;
         [JsonProperty] public int PacketSize { get; set; } = 16;
+        [JsonProperty] public bool PartOutData { get; set; } = true;
+        [JsonProperty] public bool PackData { get; set; } = true;
+        [JsonProperty] public int DelayTime { get; set; }
     }
 }
