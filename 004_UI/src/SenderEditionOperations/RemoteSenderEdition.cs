@@ -69,6 +69,7 @@ namespace FenvoNor.UI.SenderEditionOperations
         public bool SaveConfiguration()
         {
             bool returnValue = true;
+            var previousConfiguration = (Objects.Configuration.Interfaces.IRemoteSenderConfiguration)serviceManager.Configuration.RemoteSenderConfiguration?.Clone();
             try
             {
 
@@ -99,8 +100,11 @@ namespace FenvoNor.UI.SenderEditionOperations
             catch (Exception ex)
             {
                 MessageBox.Show(string.Format("Cannot save the configuration : {0}", ex.Message), "Settings", MessageBoxButton.OK);
+                returnValue = false;
             }
 
+            if (returnValue == false)
+                serviceManager.Configuration.RemoteSenderConfiguration = previousConfiguration;
             return returnValue;
         }
 

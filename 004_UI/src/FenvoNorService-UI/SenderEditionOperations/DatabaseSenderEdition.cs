@@ -71,6 +71,7 @@ namespace FenvoNor.UI.SenderEditionOperations
         public bool SaveConfiguration()
         {
             bool returnValue = true;
+            var previousConfiguration = (Objects.Configuration.Interfaces.IDatabaseSenderConfiguration)serviceManager.Configuration.DatabaseSenderConfiguration?.Clone();
             try
             {
                 BuildConnectionString();
@@ -92,7 +93,10 @@ namespace FenvoNor.UI.SenderEditionOperations
             catch (Exception ex)
             {
                 MessageBox.Show(string.Format("Cannot save the configuration : {0}", ex.Message), "Settings", MessageBoxButton.OK);
+                returnValue = false;
             }
+            if (returnValue == false)
+                serviceManager.Configuration.DatabaseSenderConfiguration = previousConfiguration;
             return returnValue;
 
         }

@@ -5,6 +5,7 @@ using FenvoNor.UI.Managers.Interfaces;
 using System;
 using System.Linq;
 using System.ServiceProcess;
+using System.Windows;
 
 namespace FenvoNor.UI.Managers
 {
@@ -34,8 +35,11 @@ namespace FenvoNor.UI.Managers
                 Initialize();
                 InitializeConfiguration();
             }
-            catch( Exception ) 
+            catch( Exception ex ) 
             { 
+                MessageBox.Show( string.Format( "Cannot load the configuration : {0}", ex.Message ), "Settings", MessageBoxButton.OK );
+                Configuration = new GlobalConfiguration();
+                OldConfiguration = (GlobalConfiguration)Configuration.Clone();
             }
         }
 
