@@ -105,7 +105,7 @@ namespace FenvoNor.UI
         {
             try
             {
-                directoryManager.AddDirectory(monitoredDictionariesListView);
+                directoryManager.AddDirectory(monitoredDirectoriesListView);
             }
             catch (Exception)
             {
@@ -122,7 +122,7 @@ namespace FenvoNor.UI
         {
             try
             {
-                directoryManager.RemoveDirectory(monitoredDictionariesListView);
+                directoryManager.RemoveDirectory(monitoredDirectoriesListView);
             }
             catch (Exception)
             {
@@ -175,15 +175,15 @@ namespace FenvoNor.UI
         }
 
         /// <summary>
-        /// Handles the DoubleClick event of the monitoredDictionariesListView control.
+        /// Handles the DoubleClick event of the monitoredDirectoriesListView control.
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="System.Windows.Input.MouseButtonEventArgs"/> instance containing the event data.</param>
-        private void monitoredDictionariesListView_DoubleClick(object sender, MouseButtonEventArgs e)
+        private void monitoredDirectoriesListView_DoubleClick(object sender, MouseButtonEventArgs e)
         {
             try
             {
-                directoryManager.EditDirectoryConfiguration(monitoredDictionariesListView);
+                directoryManager.EditDirectoryConfiguration(monitoredDirectoriesListView);
             }
             catch (Exception)
             {
@@ -200,7 +200,7 @@ namespace FenvoNor.UI
         {
             try
             {
-                directoryManager.EditDirectoryConfiguration(monitoredDictionariesListView);
+                directoryManager.EditDirectoryConfiguration(monitoredDirectoriesListView);
             }
             catch (Exception)
             {
@@ -208,11 +208,11 @@ namespace FenvoNor.UI
         }
 
         /// <summary>
-        /// Handles the Click event of the Button control.
+        /// Handles the Click event of the senderSettingsButton control.
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="System.Windows.RoutedEventArgs"/> instance containing the event data.</param>
-        private void Button_Click(object sender, RoutedEventArgs e)
+        private void senderSettingsButton_Click(object sender, RoutedEventArgs e)
         {
             try
             {
@@ -277,7 +277,7 @@ namespace FenvoNor.UI
         {
             if (configurationManager.SaveConfiguration())
             {
-                configurationManager.LoadConfiguration(monitoredDictionariesListView, serviceManager.Configuration);
+                configurationManager.LoadConfiguration(monitoredDirectoriesListView, serviceManager.Configuration);
                 serviceManager.Start();
                 CheckServiceParameters();
             }
@@ -288,7 +288,7 @@ namespace FenvoNor.UI
         /// </summary>
         private void Stop()
         {
-            configurationManager.LoadConfiguration(monitoredDictionariesListView, serviceManager.Configuration);
+            configurationManager.LoadConfiguration(monitoredDirectoriesListView, serviceManager.Configuration);
             serviceManager.Stop();
             CheckServiceParameters();
         }
@@ -366,7 +366,7 @@ namespace FenvoNor.UI
             if (ConfirmReset())
             {
                 Initialize();
-                configurationManager.LoadConfiguration(monitoredDictionariesListView, serviceManager.OldConfiguration);
+                configurationManager.LoadConfiguration(monitoredDirectoriesListView, serviceManager.OldConfiguration);
                 CheckServiceParameters();
             }
         }
@@ -495,7 +495,7 @@ namespace FenvoNor.UI
                 configurationManager = new ConfigurationManager(serviceManager);
                 senderManager = new SenderManager(serviceManager);
 
-                configurationManager.LoadConfiguration(monitoredDictionariesListView);
+                configurationManager.LoadConfiguration(monitoredDirectoriesListView);
                 CheckServiceParameters();
                 CheckName();
 

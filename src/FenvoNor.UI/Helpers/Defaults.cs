@@ -18,18 +18,18 @@ namespace FenvoNor.UI.Helpers
 
     public static class PacketSizes
     {
-        #region Extensions
+        #region Sizes
 
-        public static List<int> extensions = new List<int> { 16, 32, 64 };
+        public static List<int> sizes = new List<int> { 16, 32, 64 };
 
         #endregion
     }
 
     public static class RemoteSenderTypes
     {
-        #region Extensions
+        #region Types
 
-        public static List<SenderType> extensions = new List<SenderType> { SenderType.TCP, SenderType.UDP };
+        public static List<SenderType> types = new List<SenderType> { SenderType.TCP, SenderType.UDP };
 
         #endregion
     }

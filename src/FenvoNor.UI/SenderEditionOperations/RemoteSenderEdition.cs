@@ -44,8 +44,8 @@ namespace FenvoNor.UI.SenderEditionOperations
         /// </summary>
         public void InitializeExtensions()
         {
-            RemoteSenderTypes.extensions.ForEach(x => window.senderTypeComboBox.Items.Add(x));
-            PacketSizes.extensions.ForEach(x=>window.packetSizeComboBox.Items.Add(x));
+            RemoteSenderTypes.types.ForEach(x => window.senderTypeComboBox.Items.Add(x));
+            PacketSizes.sizes.ForEach(x=>window.packetSizeComboBox.Items.Add(x));
         }
 
         /// <summary>

@@ -69,7 +69,7 @@ namespace FenvoNor.Views.UI
                 }
                 else if (configurationContainer.NetworkDirectoryConfiguration != null)
                 {
-                    ShowNetworkDirecotryConfiguration(configurationContainer.NetworkDirectoryConfiguration);
+                    ShowNetworkDirectoryConfiguration(configurationContainer.NetworkDirectoryConfiguration);
                 }
             }
         }
@@ -83,7 +83,7 @@ namespace FenvoNor.Views.UI
             deleteFilesCheckBox.IsChecked = localDirectoryConfiguration.DeleteSentFiles;
         }
 
-        private void ShowNetworkDirecotryConfiguration(INetworkDirectoryConfiguration networkDirectoryConfiguration)
+        private void ShowNetworkDirectoryConfiguration(INetworkDirectoryConfiguration networkDirectoryConfiguration)
         {
             fileExtensionsComboBox.Text = networkDirectoryConfiguration.Filter;
             pathTextBox.Text = networkDirectoryConfiguration.Path;
@@ -101,7 +101,7 @@ namespace FenvoNor.Views.UI
             Close();
         }
 
-        private void saveDictionaryConfigButton_Click(object sender, RoutedEventArgs e)
+        private void saveDirectoryConfigButton_Click(object sender, RoutedEventArgs e)
         {
             try
             {
@@ -126,7 +126,7 @@ namespace FenvoNor.Views.UI
             }
         }
 
-        private void cancelDictionaryConfigButton_Click(object sender, RoutedEventArgs e)
+        private void cancelDirectoryConfigButton_Click(object sender, RoutedEventArgs e)
         {
             CancelConfiguration();
         }
