@@ -43,7 +43,7 @@ namespace FenvoNor.Senders
         {
             XElement posElement = new XElement("POSOutput", new XAttribute("guid", guid.ToString()), new XAttribute("parts", count.ToString()),
                                                             new XAttribute("order", order.ToString()), new XAttribute("part_before_serialization_size", part.Length.ToString()),
-                                                            new XAttribute("original_path", path.ToString()), new XAttribute("generation_time", time.ToString("MM-dd-yyyy HH:mm:ss")));
+                                                            new XAttribute("original_path", path), new XAttribute("generation_time", time.ToString("MM-dd-yyyy HH:mm:ss")));
             XElement rawElement = new XElement("RawData", new XCData(part));
             posElement.Add(rawElement);
             return posElement.ToString();

@@ -26,7 +26,6 @@ namespace FenvoNor.UI
         IDirectoryManager directoryManager;
         IConfigurationManager configurationManager;
         ISenderManager senderManager;
-        MainWindow window;
         #endregion
 
         #region Events
@@ -36,7 +35,6 @@ namespace FenvoNor.UI
         public MainWindow()
         {
             InitializeComponent();
-            window = this;
             Initialize();
         }
 

@@ -33,7 +33,7 @@ namespace FenvoNor.Objects.Configuration
 
         public object Clone()
         {
-            return (DatabaseSenderConfiguration)MemberwiseClone();
+            return MemberwiseClone();
         }
     }
 }

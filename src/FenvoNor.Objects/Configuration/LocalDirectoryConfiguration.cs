@@ -24,7 +24,7 @@ namespace FenvoNor.Objects.Configuration
 
         public object Clone()
         {
-            return (LocalDirectoryConfiguration)MemberwiseClone();
+            return MemberwiseClone();
         }
     }
 }

@@ -27,7 +27,7 @@ namespace FenvoNor.Objects.Configuration
 
         public object Clone()
         {
-            return (NetworkDirectoryConfiguration)MemberwiseClone();
+            return MemberwiseClone();
         }
     }
 }

@@ -8,14 +8,14 @@ namespace FenvoNor.Sender.Senders
     {
         private string connectionString;
         private string procedureName;
-        private Objects.Log.ILog logInstance;
+        private ILog logInstance;
 
         public DBSender(string connectionString, string procedureName)
         {
             this.connectionString = connectionString;
             this.procedureName = procedureName;
 
-            logInstance = global::FenvoNor.Objects.Log.Log.GetInstance;
+            logInstance = Log.GetInstance;
         }
 
         public bool SendData(string data, string path, int order = 0, int count = 0)

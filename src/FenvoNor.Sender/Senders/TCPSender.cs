@@ -10,14 +10,14 @@ namespace FenvoNor.Sender.Senders
     {
         private IPAddress IP; //the ip of the target
         private int port; //the port on which we are sending the data
-        private Objects.Log.ILog _logger;
+        private ILog _logger;
         private TcpClient _tcpClient;
 
         public TCPSender(IPAddress IP, int port)
         {
             this.IP = IP;
             this.port = port;
-            _logger = global::FenvoNor.Objects.Log.Log.GetInstance;
+            _logger = Log.GetInstance;
             _tcpClient = new TcpClient();
         }
 

@@ -10,14 +10,14 @@ namespace FenvoNor.Sender.Senders
     {
         private IPAddress IP; //target ip
         private int port; //port on which we are sending
-        private Objects.Log.ILog logInstance;
+        private ILog logInstance;
 
         public UDPSender(IPAddress IP, int port)
         {
             this.IP = IP;
             this.port = port;
 
-            logInstance = global::FenvoNor.Objects.Log.Log.GetInstance;
+            logInstance = Log.GetInstance;
         }
 
         public bool SendData(string data, string path, int order = 0, int count = 0)

@@ -91,8 +91,8 @@ namespace FenvoNor.UI.Managers
         {
             switch( configuration )
             {
-                case LocalDirectoryConfiguration _: serviceManager.Configuration.LocalDirectoryConfigurations.Remove( (LocalDirectoryConfiguration)configuration ); break;
-                case NetworkDirectoryConfiguration _: serviceManager.Configuration.NetworkDirectoryConfigurations.Remove( (NetworkDirectoryConfiguration)configuration ); break;
+                case LocalDirectoryConfiguration localDirectoryConfiguration: serviceManager.Configuration.LocalDirectoryConfigurations.Remove( localDirectoryConfiguration ); break;
+                case NetworkDirectoryConfiguration networkDirectoryConfiguration: serviceManager.Configuration.NetworkDirectoryConfigurations.Remove( networkDirectoryConfiguration ); break;
                 default: break;
             }
         }
@@ -105,7 +105,7 @@ namespace FenvoNor.UI.Managers
             }
             else if( configurationContainer.NetworkDirectoryConfiguration != null )
             {
-                AddNetworkDirectoryConfiguration( (Objects.Configuration.NetworkDirectoryConfiguration)configurationContainer.NetworkDirectoryConfiguration, monitored );
+                AddNetworkDirectoryConfiguration( (NetworkDirectoryConfiguration)configurationContainer.NetworkDirectoryConfiguration, monitored );
             }
         }
 

@@ -140,7 +140,7 @@ namespace FenvoNor.UI.SenderEditionOperations
             connectionString = new SqlConnectionStringBuilder();
             connectionString["Data Source"] = window.serverNameTextBox.Text??"";
             connectionString["User ID"] = window.userNameTextBox.Text??"";
-            connectionString["Password"] = window.passwordPasswordBox.Password.ToString() ?? ""; 
+            connectionString["Password"] = window.passwordPasswordBox.Password ?? ""; 
             connectionString["Initial Catalog"] = window.databaseNameTextBox.Text ?? "" ;
 
         }
@@ -165,7 +165,7 @@ namespace FenvoNor.UI.SenderEditionOperations
             }
             catch (Exception ex)
             {
-                MessageBox.Show(string.Format("{0}", ex.Message), "Settings", MessageBoxButton.OK, MessageBoxImage.Error);
+                MessageBox.Show(ex.Message, "Settings", MessageBoxButton.OK, MessageBoxImage.Error);
                 return false;
             }
 

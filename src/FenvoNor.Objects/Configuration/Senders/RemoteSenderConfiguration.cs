@@ -27,7 +27,7 @@ namespace FenvoNor.Objects.Configuration.Senders
 
         public object Clone()
         {
-            return (RemoteSenderConfiguration)MemberwiseClone();
+            return MemberwiseClone();
         }
     }
 }
