@@ -41,6 +41,7 @@ namespace FenvoNor.Sender.Senders
             }
             catch (Exception ex)
             {
+                _tcpClient.Close();
                 _logger.Error(String.Format("Error while sending packet {0} {1}: {2}", path, order > 0 ? String.Format(", part {0}/{1}", order, count) : String.Empty, ex));
                 result = false;
             }
