@@ -49,9 +49,9 @@ namespace FenvoNor.UI
             {
                 Start();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                MessageBox.Show("Service has already started.", "Service status", MessageBoxButton.OK, MessageBoxImage.Warning);
+                MessageBox.Show(string.Format("Can't start the service. {0}", ex.Message), "Service status", MessageBoxButton.OK, MessageBoxImage.Warning);
                 Refresh();
             }
 
@@ -69,9 +69,9 @@ namespace FenvoNor.UI
                 Stop();
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                MessageBox.Show("Service has already stopped.", "Service status", MessageBoxButton.OK, MessageBoxImage.Warning);
+                MessageBox.Show(string.Format("Can't stop the service. {0}", ex.Message), "Service status", MessageBoxButton.OK, MessageBoxImage.Warning);
                 Refresh();
             }
 
@@ -105,8 +105,9 @@ namespace FenvoNor.UI
             {
                 directoryManager.AddDirectory(monitoredDirectoriesListView);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(string.Format("Can't add the directory. {0}", ex.Message), "Settings", MessageBoxButton.OK, MessageBoxImage.Error);
             }
 
         }
@@ -122,8 +123,9 @@ namespace FenvoNor.UI
             {
                 directoryManager.RemoveDirectory(monitoredDirectoriesListView);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(string.Format("Can't remove the directory. {0}", ex.Message), "Settings", MessageBoxButton.OK, MessageBoxImage.Error);
             }
 
         }
@@ -498,9 +500,9 @@ namespace FenvoNor.UI
                 CheckName();
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                
+                MessageBox.Show(string.Format("Can't load the configuration. {0}", ex.Message), "Settings", MessageBoxButton.OK, MessageBoxImage.Error);
             }
 
         }
