@@ -28,7 +28,7 @@ namespace FenvoNor.UI.DirectoryEditionOperations
 
         public void InitializeParameters()
         {
-            window.fileExtensionsComboBox.SelectedItem = localDirectoryConfiguration.Filter;
+            window.fileExtensionsComboBox.Text = localDirectoryConfiguration.Filter;
             window.pathTextBox.Text = localDirectoryConfiguration.Path;
             window.monitorCheckBox.IsChecked = localDirectoryConfiguration.Enabled;
             window.monitorSubfoldersCheckBox.IsChecked = localDirectoryConfiguration.IncludeSubdirectories;
@@ -42,7 +42,7 @@ namespace FenvoNor.UI.DirectoryEditionOperations
         public void SaveConfiguration()
         {
             localDirectoryConfiguration.Path = window.pathTextBox.Text;
-            localDirectoryConfiguration.Filter = (string)window.fileExtensionsComboBox.SelectedItem;
+            localDirectoryConfiguration.Filter = (string)window.fileExtensionsComboBox.SelectedItem ?? window.fileExtensionsComboBox.Text;
             localDirectoryConfiguration.Enabled = window.monitorCheckBox.IsChecked ?? false;
             localDirectoryConfiguration.IncludeSubdirectories = window.monitorSubfoldersCheckBox.IsChecked ?? false;
             localDirectoryConfiguration.DeleteSentFiles = window.deleteFilesCheckBox.IsChecked ?? false;
