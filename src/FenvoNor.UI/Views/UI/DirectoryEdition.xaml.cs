@@ -160,6 +160,11 @@ namespace FenvoNor.Views.UI
                 MessageBox.Show("Directory does not exist.", "Directory settings", MessageBoxButton.OK, MessageBoxImage.Information);
                 return;
             }
+            if (localDirectoryRadioButton.IsChecked != true && !int.TryParse(timeIntervalTextBox.Text, out _))
+            {
+                MessageBox.Show("Set the time interval.", "Directory settings", MessageBoxButton.OK, MessageBoxImage.Information);
+                return;
+            }
             SaveConfiguration();
         }
 
@@ -207,8 +212,10 @@ namespace FenvoNor.Views.UI
         private void Search()
         {
             System.Windows.Forms.FolderBrowserDialog dialog = new System.Windows.Forms.FolderBrowserDialog();
-            dialog.ShowDialog();
-            pathTextBox.Text = dialog.SelectedPath;
+            if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                pathTextBox.Text = dialog.SelectedPath;
+            }
         }
 
         private int GetValue(string value)
