@@ -80,7 +80,7 @@ namespace FenvoNor.UI.SenderEditionOperations
 
                 if (serviceManager.CompareConfiguration() == false)
                 {
-                    if (serviceManager.Configuration.RemoteSenderConfiguration.IsEnabled == true && ValidateParameters())
+                    if (serviceManager.Configuration.RemoteSenderConfiguration.IsEnabled == true && ValidateParameters() && ValidatePort())
                     {
                         serviceManager.Configuration.RemoteSenderConfiguration.PacketSize = (int)window.packetSizeComboBox.SelectedItem;
                         serviceManager.Configuration.RemoteSenderConfiguration.SenderType = (Objects.Enums.SenderType)window.senderTypeComboBox.SelectedItem;
