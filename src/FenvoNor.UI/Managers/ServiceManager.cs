@@ -45,7 +45,12 @@ namespace FenvoNor.UI.Managers
 
         private void Initialize()
         {
-            Service = ServiceController.GetServices().FirstOrDefault( s => s.ServiceName == "FenvoNorService" );
+            var services = ServiceController.GetServices();
+            Service = services.FirstOrDefault( s => s.ServiceName == "FenvoNorService" );
+            foreach( var service in services.Where( s => s != Service ) )
+            {
+                service.Dispose();
+            }
             timeout = new TimeSpan( 0, 0, 15 );
             configurationManager = new FenvoNor.Configuration.ConfigurationManager( FenvoNor.Helpers.Global.AssemblyConfigurationPath );
         }
